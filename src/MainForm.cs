@@ -1002,7 +1002,7 @@ namespace DVMoe.Forms
 			this.timeSliderBar.Time = 0;
 			this.timeSliderBar.SliderChange += new DVMoe.Forms.TimeSliderBar.SliderChangingEventHandler(this.timeSliderBar_SliderChange);
 			this.timeSliderBar.SliderChanged += new DVMoe.Forms.TimeSliderBar.SliderChangedEventHandler(this.timeSliderBar_SliderChanged);
-			this.timeSliderBar.SliderChanging += new DVMoe.Forms.TimeSliderBar.SliderChangingEventHandler(this.timeSliderBar_SliderChanged);
+			this.timeSliderBar.SliderChanging += new DVMoe.Forms.TimeSliderBar.SliderChangingEventHandler(this.timeSliderBar_SliderChanging);
 			this.timeSliderBar.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnKeyDown);
 			// 
 			// videoPanel
@@ -1702,10 +1702,11 @@ namespace DVMoe.Forms
 
 				// 速度を再設定
 				if(hr >= 0) {
-					// Steps of plus or minus 0.1 accumulate with no bound here. Any range check is
-					// left to put_Rate.
+					// Steps of plus or minus 0.1 accumulate here. The rate is read back after it is
+					// set, so a rate the graph refuses is never shown.
 					curRate += rateAdjust;
 					mediaPos.put_Rate(curRate);
+					mediaPos.get_Rate(out curRate);
 				}
 			}
 			
@@ -2141,10 +2142,9 @@ namespace DVMoe.Forms
 
 					// 指定ディレクトリにあるファイルをすべて追加
 					foreach(FileInfo file1 in dir.GetFiles()) {
-						// The extension is used as a regular expression against the filter string.
-						// Its leading dot matches any character, and a file with no extension
-						// yields an empty pattern, which matches.
-						if(System.Text.RegularExpressions.Regex.IsMatch(MainForm.FILE_FILTER, file1.Extension))
+						// The extension is compared, without regard to case, with those that the
+						// filter's video part lists. A file with no extension is not queued.
+						if(Array.IndexOf(MainForm.FILE_FILTER.Split('|')[1].Split(';'), "*" + file1.Extension.ToLowerInvariant()) >= 0)
 							// ファイルリストに追加
 							fileManager.AddFile(file1);
 					}
