@@ -1157,9 +1157,6 @@ namespace DVMoe.Forms
 			InitPlayerWindow();
 
 			// スプラッシュウィンドウ終了
-			StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-			// The start position is set after the location was restored from configuration, so for
-			// this run it has no effect.
 			splash.Close();
 			splash.Dispose();
 

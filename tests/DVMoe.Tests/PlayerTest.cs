@@ -103,6 +103,12 @@ namespace DVMoe.Tests
 			Invoke(Form, handler, args.Length > 0 ? args : new object[] { null, EventArgs.Empty });
 		}
 
+		/// <summary>Presses a key on the form, through its KeyDown handler.</summary>
+		protected void Key(Keys key)
+		{
+			Call("OnKeyDown", Form, new KeyEventArgs(key));
+		}
+
 		/// <summary>Calls a method of any object, by name, whatever its access.</summary>
 		protected static object Invoke(object target, string method, params object[] args)
 		{
