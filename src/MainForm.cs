@@ -2014,6 +2014,25 @@ namespace DVMoe.Forms
 			}			
 		}
 
+		/* Command keys : Ctrl+←→↑↓ , Alt+F4 */
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			// Mono では Ctrl+矢印キーでもフォーカスが移って KeyDown に届かず，Shortcut.AltF4 の
+			// メニューも実行されないため，ここで処理する．
+			switch(keyData) {
+				case Keys.Control | Keys.Left :
+				case Keys.Control | Keys.Right :
+				case Keys.Control | Keys.Up :
+				case Keys.Control | Keys.Down :
+					OnKeyDown(this, new KeyEventArgs(keyData));
+					return true;
+				case Keys.Alt | Keys.F4 :
+					menuExit_Click(null, null);
+					return true;
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
+
 		private void OnMouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			// マウスがクリックされている状態であれば移動

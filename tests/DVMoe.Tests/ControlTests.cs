@@ -47,11 +47,11 @@ namespace DVMoe.Tests
 			Assert.Equal(volume, Field<int>("audioVolume"));
 			Assert.Contains("put_Volume(" + volume + ")", StandIn.Substring(mark));
 
-			Key(Keys.Up);
+			CommandKey(Keys.Control | Keys.Up);
 			Assert.Equal(volume + 300, Field<int>("audioVolume"));
 			Assert.Equal(volume + 300, slider.Volume);
 			for(int i = 0; i < 20; i++)
-				Key(Keys.Up);
+				CommandKey(Keys.Control | Keys.Up);
 			Assert.Equal(0, Field<int>("audioVolume"));
 
 			AudioButton button = Field<AudioButton>("audioButton");

@@ -109,6 +109,17 @@ namespace DVMoe.Tests
 			Call("OnKeyDown", Form, new KeyEventArgs(key));
 		}
 
+		/// <summary>
+		/// Presses a key as the runtime does before KeyDown and the menus: a WM_KEYDOWN through the
+		/// focused control's ProcessCmdKey.
+		/// </summary>
+		protected void CommandKey(Keys keyData)
+		{
+			Control focused = Form.ActiveControl ?? Form;
+			Message msg = Message.Create(focused.Handle, 0x0100, (IntPtr) (int) (keyData & Keys.KeyCode), IntPtr.Zero);
+			Invoke(focused, "ProcessCmdKey", msg, keyData);
+		}
+
 		/// <summary>Calls a method of any object, by name, whatever its access.</summary>
 		protected static object Invoke(object target, string method, params object[] args)
 		{

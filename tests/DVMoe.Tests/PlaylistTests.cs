@@ -137,7 +137,7 @@ namespace DVMoe.Tests
 		{
 			string[] files = { Avi("a.avi"), Avi("b.avi"), Avi("c.avi") };
 			Start(files);
-			// Right, Right, Right at the last (stops), repeat on, Right (wraps), Left (wraps), Left.
+			// Ctrl+: Right, Right, Right at the last (stops), repeat on, Right (wraps), Left (wraps), Left.
 			int[] tracks = { 1, 2, 2, 0, 2, 1 };
 			Keys[] keys = { Keys.Right, Keys.Right, Keys.Right, Keys.Right, Keys.Left, Keys.Left };
 
@@ -146,7 +146,7 @@ namespace DVMoe.Tests
 					Assert.Equal(PlayState.Stopped, Field<PlayState>("playState"));
 					Call("menuRepeat_Click");
 				}
-				Key(keys[i]);
+				CommandKey(Keys.Control | keys[i]);
 				Assert.Equal(tracks[i], Field<int>("trackIndex"));
 				Assert.Equal(files[tracks[i]], Rendered());
 			}
@@ -160,9 +160,9 @@ namespace DVMoe.Tests
 			Call("menuRepeat_Click");
 			Call("menuTopMost_Click");
 			Call("menuSizeDouble_Click");
-			Key(Keys.Down);
+			CommandKey(Keys.Control | Keys.Down);
 			Form.Location = new Point(40, 30);
-			Call("menuExit_Click");
+			CommandKey(Keys.Alt | Keys.F4);
 			Assert.True(File.Exists(Path.Combine(Folder, "config", "DVMoe.xml")));
 
 			Start();
