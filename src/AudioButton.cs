@@ -93,10 +93,12 @@ namespace DVMoe.Forms
 					e.Graphics.DrawString ("R", this.Font, brush, this.Width / 2 - 4, rect.Top + rect.Height * 2 / 5);
 					break;
 			}
-			e.Dispose ();
+			pen.Dispose ();
+			brush.Dispose ();
+			darkBrush.Dispose ();
 		}
 
-		[Category ("表示"), Bindable(true), DefaultValue ("BalanceType.Stereo"), Description ("音声形式です。")]
+		[Category ("表示"), Bindable(true), DefaultValue (AudioType.Stereo), Description ("音声形式です。")]
 		public AudioType AudioType {
 			get {
 				return this.audioType;
@@ -108,7 +110,7 @@ namespace DVMoe.Forms
 			}
 		}
 
-		[Category ("表示"), Bindable(true), DefaultValue ("4"), Description ("ボタンからアイコンまでの余白です。")]
+		[Category ("表示"), Bindable(true), DefaultValue (4), Description ("ボタンからアイコンまでの余白です。")]
 		public int Margin {
 			get {
 				return this.margin;

@@ -453,9 +453,11 @@ namespace DVMoe.Forms
 		{
 			// Only plain digits pass, so signs, spaces, decimals and an empty box are all refused.
 			// The box is an editable drop-down, so free text can reach this point. The dialog
-			// closes with OK only when this check holds.
+			// closes with OK only when this check holds. Digits past the range of int are refused
+			// too.
+			int value;
 			if (Regex.IsMatch(this.comboPermissible.Text, "^[0-9]+$") &&
-				0 <= int.Parse(this.comboPermissible.Text))
+				int.TryParse(this.comboPermissible.Text, out value) && 0 <= value)
 			{
 				this.DialogResult = DialogResult.OK;
 				this.Close();

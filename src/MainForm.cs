@@ -1059,9 +1059,11 @@ namespace DVMoe.Forms
 		static void Main(string[] args)
 		{
 			try {
-				// Any exception that escapes the message loop ends the program with no report.
+				// Any exception that escapes the message loop ends the program after its message is
+				// shown.
 				Application.Run(new MainForm(args));
-			} catch(Exception) {
+			} catch(Exception ex) {
+				MessageBox.Show(ex.Message, "Error", 0, MessageBoxIcon.Error);
 			}
 		}
 
@@ -1232,10 +1234,10 @@ namespace DVMoe.Forms
 				} else
 					throw new NotSupportedException("DirectX 8.1 以上をインストールしてください。");
 			// 映像・音声ファイルではない，もしくは例外発生
-			} catch(Exception) {
-				// If CLSID lookup fails before any file is chosen, file is still null here, so
-				// this line depends on the file having been assigned.
-				MessageBox.Show(this, file.Name + " はサポートされていません。", "File Error", 0, MessageBoxIcon.Error);
+			} catch(Exception ex) {
+				// If CLSID lookup fails before any file is chosen, file is still null here, and the
+				// exception's own message is shown instead.
+				MessageBox.Show(this, (file == null ? ex.Message : file.Name + " はサポートされていません。"), "File Error", 0, MessageBoxIcon.Error);
 
 				retValue = false;
 			}
@@ -1625,8 +1627,15 @@ namespace DVMoe.Forms
 					playButton.Type = PlayerButton.ShapType.Play;
 				}
 
-				// コマ送り / 戻し を実行
-				videoStep.Step(step, null);
+				// コマ送り / 戻し を実行．IVideoFrameStep は先へしか進めない (コマ数は DWORD) ため，
+				// コマ戻しはその数のフレーム時間だけ位置を戻す．
+				if(step > 0) {
+					videoStep.Step(step, null);
+				} else {
+					double frameTime;
+					basicVideo.get_AvgTimePerFrame(out frameTime);
+					ModifyClipTime(step * frameTime);
+				}
 			}
 		}
 
@@ -1776,8 +1785,9 @@ namespace DVMoe.Forms
 			int hr = 0;
 			// Drain the event queue. GetEvent with a zero timeout returns a failure code once the
 			// queue is empty, and that ends the loop. Each event's parameters are freed before the
-			// next event is fetched.
-			while (hr == 0) {
+			// next event is fetched. The loop also ends when the end of a clip has closed the graph
+			// because the next track could not be played.
+			while (hr == 0 && mediaEvt != null) {
 				DsEvCode code;
 				hr = mediaEvt.GetEvent(out code, out param1, out param2, 0);
 				if(hr < 0) return;
@@ -2394,8 +2404,8 @@ namespace DVMoe.Forms
 				trackIndex--;
 				menuPlay_Click(null, null);
 			} else {
-				// 末尾トラックへ戻る
-				if(isRepeat) {
+				// 末尾トラックへ戻る (再生リストが空のときは戻らない)
+				if(isRepeat && fileManager.Count > 0) {
 					playState = PlayState.Init;
 					trackIndex = fileManager.Count - 1;
 					menuPlay_Click(null, null);

@@ -99,6 +99,7 @@ namespace DShowNET
 	[ComImport, Guid("329bb360-f6ea-11d1-9038-00a0c9697298"), InterfaceType(ComInterfaceType.InterfaceIsDual)]
 	public interface IBasicVideo2
 	{
+		[PreserveSig] int get_AvgTimePerFrame(out double pAvgTimePerFrame);
 		[PreserveSig] int GetVideoSize(out int pWidth, out int pHeight);
 	}
 

@@ -198,12 +198,17 @@ namespace DShowNET
 			if(control == null) return;
 			int msg = notifyMessage;
 			IntPtr instance = notifyInstance;
-			// Delivered later on the window's thread, as PostMessage would.
+			// Delivered later on the window's thread, as PostMessage would, and an exception in
+			// WndProc goes to the thread's exception handler, as it does from the message loop.
 			control.BeginInvoke(new MethodInvoker(delegate {
 				if(notifyWindow != hwnd) return;
 				MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance,
 					null, new Type[] { typeof(Message).MakeByRefType() }, null);
-				wndProc.Invoke(control, new object[] { Message.Create(hwnd, msg, IntPtr.Zero, instance) });
+				try {
+					wndProc.Invoke(control, new object[] { Message.Create(hwnd, msg, IntPtr.Zero, instance) });
+				} catch(TargetInvocationException ex) {
+					Application.OnThreadException(ex.InnerException);
+				}
 			}));
 		}
 
@@ -329,6 +334,12 @@ namespace DShowNET
 		}
 
 		/* IBasicVideo2 */
+		public int get_AvgTimePerFrame(out double avgTimePerFrame)
+		{
+			avgTimePerFrame = microSecPerFrame / 1000000.0;
+			return S_OK;
+		}
+
 		public int GetVideoSize(out int videoWidth, out int videoHeight)
 		{
 			videoWidth = width;
@@ -352,10 +363,11 @@ namespace DShowNET
 		}
 
 		/* IVideoFrameStep */
+		// The count is a DWORD, as in DirectShow: a negative one is a huge count forward.
 		public int Step(int frames, object stepObject)
 		{
-			Log("Step", frames);
-			Position = Position + frames * microSecPerFrame / 1000000.0;
+			Log("Step", (uint) frames);
+			Position = Position + (uint) frames * (double) microSecPerFrame / 1000000.0;
 			return S_OK;
 		}
 

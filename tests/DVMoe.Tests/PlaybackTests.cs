@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 
 using DShowNET;
@@ -120,6 +122,21 @@ namespace DVMoe.Tests
 			Pump(700);
 			Assert.Equal(1, Field<int>("trackIndex"));
 			Assert.Contains("RenderFile(" + second + ")", StandIn);
+
+			// A next track that cannot be played empties the player, and the end of the clip
+			// before it is handled without a fault.
+			string bad = Path.Combine(Folder, "bad.avi");
+			File.WriteAllText(bad, "not a video");
+			Exception fault = null;
+			ThreadExceptionEventHandler handler = (sender, e) => fault = e.Exception;
+			Application.ThreadException += handler;
+			WhenOpen(form => form.Text == "File Error", form => form.Close());
+			Call("OnDragDrop", Form, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { first, bad }),
+				0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+			Pump(1000);
+			Application.ThreadException -= handler;
+			Assert.Empty(Field<FileManager>("fileManager"));
+			Assert.Null(fault);
 		}
 
 		[Fact]
