@@ -1063,7 +1063,7 @@ namespace DVMoe.Forms
 				// shown.
 				Application.Run(new MainForm(args));
 			} catch(Exception ex) {
-				MessageBox.Show(ex.Message, "Error", 0, MessageBoxIcon.Error);
+				MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
@@ -1237,7 +1237,7 @@ namespace DVMoe.Forms
 			} catch(Exception ex) {
 				// If CLSID lookup fails before any file is chosen, file is still null here, and the
 				// exception's own message is shown instead.
-				MessageBox.Show(this, (file == null ? ex.Message : file.Name + " はサポートされていません。"), "File Error", 0, MessageBoxIcon.Error);
+				MessageBox.Show(this, (file == null ? ex.Message : file.Name + " はサポートされていません。"), "File Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
 				retValue = false;
 			}
@@ -1300,7 +1300,7 @@ namespace DVMoe.Forms
 				// exception is thrown partway, the state is left at Stopped.
 				playState = PlayState.Init;
 			} catch(Exception) {
-				MessageBox.Show(this, "コーデックの初期化に失敗しました。", "もうだめぽ", 0, MessageBoxIcon.Error);
+				MessageBox.Show(this, "コーデックの初期化に失敗しました。", "もうだめぽ", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
@@ -1392,7 +1392,7 @@ namespace DVMoe.Forms
 				retValue = false;
 
 				MessageBox.Show(this, "再生することができませんでした。\nファイルが破損している可能性があります。", 
-					"Play Error", 0, MessageBoxIcon.Error);
+					"Play Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 
 			return retValue;
@@ -1468,7 +1468,7 @@ namespace DVMoe.Forms
 					size.Width	= 160;
 
 					MessageBox.Show("ビデオサイズが小さすぎるため " + size.Width + " x " + size.Height 
-						+ " に修正されました。", "Video Size Error", 0, MessageBoxIcon.Error);
+						+ " に修正されました。", "Video Size Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				} else if(size.Width > screen.Width 
 					|| size.Height > screen.Height - timeSliderBar.Height - controlPanel.Height) {
 
@@ -1490,7 +1490,7 @@ namespace DVMoe.Forms
 					}
 
 					MessageBox.Show(this, "ビデオサイズがスクリーンサイズを超えているため " + size.Width + " x " + size.Height 
-						+ " に修正されました。", "Video Size Error", 0, MessageBoxIcon.Error);
+						+ " に修正されました。", "Video Size Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 
 				// ウィンドウの表示位置を取得
@@ -2112,7 +2112,7 @@ namespace DVMoe.Forms
 					// 再生
 					menuPlay_Click(null, null);
 				} else {
-					MessageBox.Show(this, "ファイルが存在しないか読み取れませんでした。", "Open Error", 0, MessageBoxIcon.Error);
+					MessageBox.Show(this, "ファイルが存在しないか読み取れませんでした。", "Open Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 			}
 		}
@@ -2180,10 +2180,10 @@ namespace DVMoe.Forms
 						menuPlay_Click(null, null);
 					} else {
 						// ファイルが無かったのでエラー
-						MessageBox.Show(this, "サポートしているファイルが存在しないか読み取れませんでした。", "Open Error", 0, MessageBoxIcon.Error);
+						MessageBox.Show(this, "サポートしているファイルが存在しないか読み取れませんでした。", "Open Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}
 				} else {
-					MessageBox.Show(this, "ディレクトリが存在しないか読み取れませんでした。", "Open Error", 0, MessageBoxIcon.Error);
+					MessageBox.Show(this, "ディレクトリが存在しないか読み取れませんでした。", "Open Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 			}
 			folder = null;
