@@ -1207,7 +1207,7 @@ namespace DVMoe.Forms
 					comObj		= null;
 
 					// ファイル名を取得し、ファイル再生に必要なフィルタの取得、RenderFile メソッドの呼び出し、ファイルを再生
-					file = (FileInfo) fileManager[trackIndex];
+					file = fileManager[trackIndex];
 					// Only names shorter than 64 characters are shown on the tray icon. Longer
 					// names keep the previous tooltip text.
 					if(file.Name.Length < 64)
@@ -2167,12 +2167,12 @@ namespace DVMoe.Forms
 					menuFileClose_Click(null, null);
 
 					// 指定ディレクトリにあるファイルをすべて追加
-					foreach(FileInfo file1 in dir.GetFiles()) {
+					foreach(FileInfo file in dir.GetFiles()) {
 						// The extension is compared, without regard to case, with those that the
 						// filter's video part lists. A file with no extension is not queued.
-						if(Array.IndexOf(MainForm.FILE_FILTER.Split('|')[1].Split(';'), "*" + file1.Extension.ToLowerInvariant()) >= 0)
+						if(Array.IndexOf(MainForm.FILE_FILTER.Split('|')[1].Split(';'), "*" + file.Extension.ToLowerInvariant()) >= 0)
 							// ファイルリストに追加
-							fileManager.AddFile(file1);
+							fileManager.AddFile(file);
 					}
 
 					// ファイルが１つでもあれば再生
