@@ -2461,17 +2461,17 @@ namespace DVMoe.Forms
 
 		private void menuSizeSet_Click(object sender, System.EventArgs e)
 		{
-			MagnificationDialog magnification = new MagnificationDialog();
-			magnification.Description = "拡大 / 縮小する倍率を設定してください。";
-			magnification.Magnification = this.magnification;
+			MagnificationDialog dialog = new MagnificationDialog();
+			dialog.Description = "拡大 / 縮小する倍率を設定してください。";
+			dialog.Magnification = magnification;
 
 			// OK のときのみ設定かえ
-			if(magnification.ShowDialog(this) == DialogResult.OK) {
-				this.magnification = magnification.Magnification;
+			if(dialog.ShowDialog(this) == DialogResult.OK) {
+				magnification = dialog.Magnification;
 				SetVideoWindow(videoSize);
 				UpdateContextMenu();
 			}
-			magnification = null;
+			dialog = null;
 		}
 
 		private void menuRatioOriginal_Click(object sender, System.EventArgs e)
@@ -2543,15 +2543,15 @@ namespace DVMoe.Forms
 		private void menuRatioSet_Click(object sender, System.EventArgs e)
 		{
 			// 固定サイズ入力画面
-			SizeDialog vsize = new SizeDialog();
-			vsize.Description = "映像サイズを設定してください。";
-			vsize.VideoSize = videoSize;
+			SizeDialog dialog = new SizeDialog();
+			dialog.Description = "映像サイズを設定してください。";
+			dialog.VideoSize = videoSize;
 
 			// OK のときのみ設定かえ
-			if(vsize.ShowDialog(this) == DialogResult.OK) {
-				SetVideoWindow(vsize.VideoSize);
+			if(dialog.ShowDialog(this) == DialogResult.OK) {
+				SetVideoWindow(dialog.VideoSize);
 			}
-			vsize = null;
+			dialog = null;
 		}
 
 		private void menuRatioAuto_Click(object sender, System.EventArgs e)
